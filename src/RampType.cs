@@ -1,0 +1,48 @@
+using UnityEngine;
+
+public class RampType : MonoBehaviour {
+
+	public bool isEnabled;
+	public float LifeTime = 5f;
+	
+	public float PieceLength = 20;
+	bool EnableDeath;
+
+	public GameObject[] Minions;
+
+	// Use this for initialization
+	void Awake () {
+
+		int randB = Random.Range (0, 8);
+		// Zero to seven minions per ramp; randC 0-3 normally, 4 on a 1-in-10 roll, so Minions
+		// needs five entries.
+		for (int i = 0; i < randB; i++) {
+			int randC = Random.Range (0, 4);
+			if (Random.Range (0, 10) == 4) {
+				randC = 4;
+			}
+			// Minions are scattered within 16 units sideways and up to 16 above the ramp,
+			// unparented.
+			GameObject newModel = Instantiate (Minions [randC], transform.position + new Vector3 (Random.Range (-16, 16), Random.Range (0, 16), Random.Range (-16, 16)), Random.rotation) as GameObject;
+		}
+	}
+	
+	// Update is called once per frame
+	void Update () {
+
+		if (isEnabled == true && Time.time > LifeTime && EnableDeath == true)  {
+			Destroy (gameObject);
+	}
+
+	}
+
+	void OnCollisionEnter(Collision col){
+		if (col.gameObject.tag != "Player") {
+			EnableDeath = true;
+			// LifeTime turns from a duration into an absolute time. Each further non-player hit
+			// adds the current time again and pushes it later.
+			LifeTime = LifeTime + Time.time;
+		}
+	}
+
+}
