@@ -25,8 +25,7 @@ public class MenuUI : MonoBehaviour {
 	}
 	
 	public void UnMuteVocals(){
-		// Unmute writes 10, not 1, to the global listener volume.
-		AudioListener.volume = 10;
+		AudioListener.volume = 1;
 	}
 
 	public void MainMenuBtn(){

@@ -206,7 +206,8 @@ public class GameTests {
 		Assert.StartsWith ("MainMenu ", Program.Play ("Menu"));
 		Assert.StartsWith ("Game ", Program.Play ("click LoadLevel Game"));
 		Assert.StartsWith ("MainMenu ", Program.Play ("click MainMenuBtn"));
-		Assert.Contains (" volume=0", Program.Play ("click MuteVocals"));
+		Assert.EndsWith (" volume=0", Program.Play ("click MuteVocals"));
+		Assert.EndsWith (" volume=1", Program.Play ("click UnMuteVocals"));
 		Program.Play ("click QuitGame");
 		Assert.False (Application.isPlaying);
 	}
