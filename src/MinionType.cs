@@ -17,9 +17,9 @@ public class MinionType : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		// Until CollidTimer passes, this rearms DeathTimer every frame, so the ten-second
-		// countdown only starts running after that point.
-		if (Time.time > CollidTimer) {
+		// Until the minion is hit, this rearms DeathTimer every frame, so the ten-second
+		// countdown starts at the hit.
+		if (Time.time > CollidTimer && EnableNow == false) {
 			transform.GetComponent<CapsuleCollider> ().enabled = true;
 			DeathTimer = 10 + Time.time;
 		} 

@@ -154,17 +154,22 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void TheRiderOrAKnockedMinionKnocksMinionsOff () {
+	public void TheRiderOrAKnockedMinionKnocksMinionsOffForTenSeconds () {
 		Game ();
 		var minions = GameObject.FindObjectsOfType<MinionType> ();
 		var first = minions [0].GetComponent<Rigidbody> ();
 		var second = minions [1].GetComponent<Rigidbody> ();
 		first.transform.position = Rider.transform.position + new Vector3 (0.75f, 0, 3);
 		second.transform.position = first.transform.position + new Vector3 (0.75f, 0, 0);
-		Program.Play ("30");
-		Assert.False (first.isKinematic);
+		while (first.isKinematic) {
+			Program.Play ("1");
+		}
+		Program.Play ("10");
 		Assert.False (second.isKinematic);
-		Assert.True (first.transform.position.z > Rider.transform.position.z - 20);
+		Program.Play ("440");
+		Assert.Contains (minions [0], GameObject.FindObjectsOfType<MinionType> ());
+		Program.Play ("100");
+		Assert.DoesNotContain (minions [0], GameObject.FindObjectsOfType<MinionType> ());
 	}
 
 	[Fact]
