@@ -37,10 +37,10 @@ public class RampType : MonoBehaviour {
 	}
 
 	void OnCollisionEnter(Collision col){
-		if (col.gameObject.tag != "Player") {
+		if (col.gameObject.tag != "Player" && EnableDeath == false) {
 			EnableDeath = true;
-			// LifeTime turns from a duration into an absolute time. Each further non-player hit
-			// adds the current time again and pushes it later.
+			// LifeTime turns from a duration into an absolute time, set by the first non-player
+			// hit only.
 			LifeTime = LifeTime + Time.time;
 		}
 	}

@@ -173,12 +173,14 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void ARampThatAKnockedMinionLandsOnGoesLifeTimeLater () {
+	public void ARampGoesLifeTimeAfterTheFirstKnockedMinionLandsOnIt () {
 		Game ();
 		var pieces = GameObject.FindObjectsOfType<RampType> ();
-		var minion = GameObject.FindObjectsOfType<MinionType> () [0].GetComponent<Rigidbody> ();
-		minion.transform.position = pieces [100].transform.position + new Vector3 (0, 1, 0);
-		minion.isKinematic = false;
+		var minions = GameObject.FindObjectsOfType<MinionType> ();
+		for (int i = 0; i < 2; i++) {
+			minions [i].transform.position = pieces [100].transform.position + new Vector3 (4 * i, 1 + 2 * i, 0);
+			minions [i].GetComponent<Rigidbody> ().isKinematic = false;
+		}
 		Program.Play ("245");
 		Assert.Contains (pieces [100], GameObject.FindObjectsOfType<RampType> ());
 		Program.Play ("10");
