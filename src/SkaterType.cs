@@ -46,8 +46,7 @@ public class SkaterType : MonoBehaviour {
 		// and _HiScore for each PlayerNumber.
 		PlayerScoreBoard = GameObject.Find ("Player_"+PlayerNumber.ToString()+"_Score");
 		rb = GetComponent<Rigidbody> ();
-		// centerOfMass is local to the rigidbody, but a world position is written here.
-		rb.centerOfMass = centerOfMass.transform.position;
+		rb.centerOfMass = transform.InverseTransformPoint (centerOfMass.transform.position);
 		rb.velocity = Vector3.zero;
 	}
 	

@@ -95,6 +95,12 @@ public class GameTests {
 	}
 
 	[Fact]
+	public void TheCentreOfMassIsInTheRidersOwnSpace () {
+		Game ();
+		Assert.Equal ("(0.00, 0.50, 0.00)", Rider.GetComponent<Rigidbody> ().centerOfMass.ToString ());
+	}
+
+	[Fact]
 	public void HoldingJumpCrouchesAndLettingGoJumps () {
 		Game ();
 		Program.Play ("20 Jump_1");
