@@ -26,11 +26,12 @@ public class GameTests {
 		Program.Play ("1");
 	}
 
-	// Plays frames with the buttons held until the rider lands, then one more.
+	// Plays frames with the buttons held until the rider lands (within 10 seconds), then one more.
 	static string Land (string held) {
-		while (!Skater.isGrounded) {
+		for (int i = 0; i < 500 && !Skater.isGrounded; i++) {
 			Program.Play (held);
 		}
+		Assert.True (Skater.isGrounded);
 		return Program.Play ("1");
 	}
 
@@ -167,9 +168,10 @@ public class GameTests {
 		var second = minions [1].GetComponent<Rigidbody> ();
 		first.transform.position = Rider.transform.position + new Vector3 (0.75f, 0, 3);
 		second.transform.position = first.transform.position + new Vector3 (0.75f, 0, 0);
-		while (first.isKinematic) {
+		for (int i = 0; i < 50 && first.isKinematic; i++) {
 			Program.Play ("1");
 		}
+		Assert.False (first.isKinematic);
 		Program.Play ("10");
 		Assert.False (second.isKinematic);
 		Program.Play ("440");
