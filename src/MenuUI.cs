@@ -10,8 +10,7 @@ public class MenuUI : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// Held rather than pressed, so the main menu reloads on every frame the button stays down.
-		if (Input.GetButton ("Menu")) {
+		if (Input.GetButtonDown ("Menu")) {
 			MainMenuBtn ();
 		}
 	}

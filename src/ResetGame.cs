@@ -5,7 +5,7 @@ public class ResetGame : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-	if (Input.GetButton ("Reset")) {
+	if (Input.GetButtonDown ("Reset")) {
 			ReloadLevel ();
 		}
 	}

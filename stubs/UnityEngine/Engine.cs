@@ -14,6 +14,7 @@ namespace UnityEngine {
 		internal static HashSet<string> last = new ();
 
 		public static bool GetButton (string buttonName) => buttons.Contains (buttonName);
+		public static bool GetButtonDown (string buttonName) => GetButton (buttonName) && !last.Contains (buttonName);
 		public static bool GetButtonUp (string buttonName) => last.Contains (buttonName) && !GetButton (buttonName);
 		public static float GetAxis (string axisName) => axes.GetValueOrDefault (axisName);
 	}
