@@ -57,7 +57,7 @@ public class RampSpawner : MonoBehaviour {
 				// end to end along +Z.
 				DistanceIncrement = EasyRamps [rand].GetComponent<RampType> ().PieceLength;
 
-				GameObject NewRamp = Instantiate (EasyRamps [rand], transform.position + new Vector3 (0, 0, CurrentDistance), transform.rotation) as GameObject;
+				GameObject NewRamp = Instantiate (EasyRamps [rand], transform.position + new Vector3 (0, 0, CurrentDistance), transform.rotation);
 				NewRamp.transform.SetParent (Ramps.transform);
 			
 				CurrentDistance += DistanceIncrement;

@@ -23,7 +23,7 @@ public class RampType : MonoBehaviour {
 			}
 			// Minions are scattered within 16 units sideways and up to 16 above the ramp,
 			// unparented.
-			GameObject newModel = Instantiate (Minions [randC], transform.position + new Vector3 (Random.Range (-16, 16), Random.Range (0, 16), Random.Range (-16, 16)), Random.rotation) as GameObject;
+			Instantiate (Minions [randC], transform.position + new Vector3 (Random.Range (-16, 16), Random.Range (0, 16), Random.Range (-16, 16)), Random.rotation);
 		}
 	}
 	
