@@ -55,9 +55,8 @@ public class SkaterType : MonoBehaviour {
 		CombinedSpeed = 0;
 		NewRot = Vector3.zero;
 
-		Vector3 ObjectPos = transform.position;
 		// Falling below y = -25 counts as a wipeout and respawns the rider.
-		if (ObjectPos.y <= -25) {
+		if (transform.position.y <= -25) {
 			print ("Lowbro");
 			Stacked ();
 		}
@@ -175,9 +174,8 @@ public class SkaterType : MonoBehaviour {
 
 	void KeepUpright() {
 
-		Vector3 Forward = new Vector3 (0, 0, 1);
 		// Eases the rotation toward facing world +Z, pulling the rider straight along the run.
-		transform.rotation = Quaternion.Slerp (transform.rotation, Quaternion.LookRotation (Forward),
+		transform.rotation = Quaternion.Slerp (transform.rotation, Quaternion.LookRotation (new Vector3 (0, 0, 1)),
 			Time.deltaTime * 4f); 
 
 	}
@@ -202,8 +200,7 @@ public class SkaterType : MonoBehaviour {
 			AudioClips [rand].Play ();
 			GameObject.Find ("Player_" + PlayerNumber.ToString () + "_Image").GetComponent<RawImage> ().enabled = true;
 			// TextureLanded is indexed with the same roll, so it needs seven entries.
-			Texture NextTexture = TextureLanded [rand];
-			GameObject.Find ("Player_" + PlayerNumber.ToString () + "_Image").GetComponent<RawImage> ().texture = NextTexture;
+			GameObject.Find ("Player_" + PlayerNumber.ToString () + "_Image").GetComponent<RawImage> ().texture = TextureLanded [rand];
 			TrickTimer = Time.time + 1;
 		}
 
